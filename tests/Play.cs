@@ -15,7 +15,7 @@ public class Play : TextReader {
 	Play(object[] steps) { this.steps = new Queue<object>(steps); }
 
 	public override string ReadLine() {
-		while(steps.Count > 0 && steps.Peek() is Action look) ((Action)steps.Dequeue())();
+		while(steps.Count > 0 && steps.Peek() is Action) ((Action)steps.Dequeue())();
 		return steps.Count > 0 ? (string)steps.Dequeue() : null;
 	}
 
