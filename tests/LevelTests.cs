@@ -46,13 +46,13 @@ public class LevelTests {
 			() => { foreach(string item in new[] { "coin", "key", "gift", "chilli" }) Assert.Equal(2, Play.Active(item)); },
 			"hit parrot", "hit parrot",
 			() => {
-				Assert.Equal("parrot_2", (GameObject.Find("parrotObject").GetComponent("Animator") as Animator).runtimeAnimatorController.name);
-				Assert.Equal("parrot_0", (GameObject.Find("mainParrot").GetComponent("Animator") as Animator).runtimeAnimatorController.name);
+				Assert.Equal("parrot_2", Play.Script<Animator>("parrotObject").runtimeAnimatorController.name);
+				Assert.Equal("parrot_0", Play.Script<Animator>("mainParrot").runtimeAnimatorController.name);
 			},
 			"wait 1.5",
 			() => {
 				Assert.Null(GameObject.Find("mainParrot"));
-				Assert.Equal("parrot_1", (GameObject.FindWithTag("parrot").GetComponent("Animator") as Animator).runtimeAnimatorController.name);
+				Assert.Equal("parrot_1", Play.Script<Animator>("parrotObject").runtimeAnimatorController.name);
 				anchors = Stats().spawningAt;
 			},
 			"wait 2",
