@@ -81,9 +81,8 @@ public class path_chain : MonoBehaviour {
 	// desert level
 	void DrandomPaths(){
 		
-		// The int Range upper bound is exclusive, so the last reposeAt entry is never chosen; at
-		// least two entries are needed.
-		int path = Random.Range(0,reposeAt.Length-1);
+		// The int Range upper bound is exclusive, so any reposeAt entry can be chosen.
+		int path = Random.Range(0,reposeAt.Length);
 		Vector3 pos = reposeAt[path].position;
       
        
@@ -102,7 +101,7 @@ public class path_chain : MonoBehaviour {
 	// water level
 	void WrandomPaths(){
 		
-		int path = Random.Range(0,reposeAt.Length-1);
+		int path = Random.Range(0,reposeAt.Length);
 		Vector3 pos = reposeAt[path].position;
 		
 		if((pos.x >= -20f && pos.x <= 150f)){
@@ -117,7 +116,7 @@ public class path_chain : MonoBehaviour {
 	// community center level
 	void GrandomPaths(){
 		
-		int path = Random.Range(0,reposeAt.Length-1);
+		int path = Random.Range(0,reposeAt.Length);
 		Vector3 pos = reposeAt[path].position;
 		
 		if((pos.x >= -50f && pos.x <= 250f)){
