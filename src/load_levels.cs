@@ -20,12 +20,15 @@ public class load_levels : MonoBehaviour {
 	}
 
 	void Update () {
-		// all unblocked
-		if(level < PlayerPrefs.GetInt ("level_comp")){
-			guiTexture.texture = unlocked;
-		} 
-		else{
-			guiTexture.texture = locked;
+		// While a finger is down, the pressed look set on touch began stays.
+		if(Input.touchCount == 0){
+			// all unblocked
+			if(level < PlayerPrefs.GetInt ("level_comp")){
+				guiTexture.texture = unlocked;
+			} 
+			else{
+				guiTexture.texture = locked;
+			}
 		}
 
 		// this condition is important cause whether level is blocked , not accessile touchscreen
