@@ -31,15 +31,7 @@ public class btn : MonoBehaviour {
 		// Repeated every frame while no finger is down so the toggle look follows PlayerPrefs even
 		// after another button changed it; a held touch keeps the pressed look set on touch began.
 		if(Input.touchCount == 0){
-			if(PlayerPrefs.GetInt ("sounds") == 1 &&  gameObject.tag == "sound_" ){
-				guiTexture.texture = press;
-			}
-			else if(PlayerPrefs.GetInt ("musics") == 1 &&  gameObject.tag == "music_" ){
-				guiTexture.texture = press;
-			}
-			else{
-				guiTexture.texture = normal;	
-			}
+			changeTexture();
 		}
 
 		if(Input.touchCount > 0){	
