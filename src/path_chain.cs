@@ -90,11 +90,11 @@ public class path_chain : MonoBehaviour {
 		// right; otherwise it takes the anchor's spot and the anchor is pushed right, so pieces do
 		// not overlap on screen.
 		if((pos.x >= -50f && pos.x <= 150f)){
-			transform.position = new Vector3(1038,reposeAt[path].transform.position.y,reposeAt[path].transform.position.z);
+			transform.position = new Vector3(1038,reposeAt[path].position.y,reposeAt[path].position.z);
 		}
 		else{
 			transform.position = pos;
-			reposeAt[path].transform.position = new Vector3(1038,reposeAt[path].transform.position.y,reposeAt[path].transform.position.z);
+			reposeAt[path].position = new Vector3(1038,reposeAt[path].position.y,reposeAt[path].position.z);
 		}
 	}
 
@@ -105,11 +105,11 @@ public class path_chain : MonoBehaviour {
 		Vector3 pos = reposeAt[path].position;
 		
 		if((pos.x >= -20f && pos.x <= 150f)){
-			transform.position = new Vector3(600,reposeAt[path].transform.position.y,reposeAt[path].transform.position.z);
+			transform.position = new Vector3(600,reposeAt[path].position.y,reposeAt[path].position.z);
 		}
 		else{
 			transform.position = pos;
-			reposeAt[path].transform.position = new Vector3(600,reposeAt[path].transform.position.y,reposeAt[path].transform.position.z);
+			reposeAt[path].position = new Vector3(600,reposeAt[path].position.y,reposeAt[path].position.z);
 		}
 	}
 
@@ -120,11 +120,11 @@ public class path_chain : MonoBehaviour {
 		Vector3 pos = reposeAt[path].position;
 		
 		if((pos.x >= -50f && pos.x <= 250f)){
-			transform.position = new Vector3(853,reposeAt[path].transform.position.y,reposeAt[path].transform.position.z);
+			transform.position = new Vector3(853,reposeAt[path].position.y,reposeAt[path].position.z);
 		}
 		else{
 			transform.position = pos;
-			reposeAt[path].transform.position = new Vector3(853,reposeAt[path].transform.position.y,reposeAt[path].transform.position.z);
+			reposeAt[path].position = new Vector3(853,reposeAt[path].position.y,reposeAt[path].position.z);
 		}
 	}
 }

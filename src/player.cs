@@ -241,35 +241,35 @@ public class player : MonoBehaviour {
 	// this condition reconfigurates gamer's turn
 	void OnTriggerEnter2D(Collider2D gift){
 		
-		if(gift.collider2D.gameObject.tag == "coin"){ 
+		if(gift.gameObject.tag == "coin"){ 
 			PlayerPrefs.SetInt("currCoin",PlayerPrefs.GetInt("currCoin") + 1);
 			pickSound(sounds[0]);
-			gift.collider2D.gameObject.SetActive(false); 
+			gift.gameObject.SetActive(false); 
 		}
 		
-		if(gift.collider2D.gameObject.tag == "key"){
+		if(gift.gameObject.tag == "key"){
 			PlayerPrefs.SetInt("currKey",PlayerPrefs.GetInt("currKey") + 1);
 			pickSound(sounds[3]);
-			gift.collider2D.gameObject.SetActive(false); 
+			gift.gameObject.SetActive(false); 
 		}
 		
 		// bonus gifts are worth 50 points
-		if(gift.collider2D.gameObject.tag == "gift"){
+		if(gift.gameObject.tag == "gift"){
 			PlayerPrefs.SetInt("currScore",PlayerPrefs.GetInt("currScore") + 50); // gifts is worth point 50
 			pickSound(sounds[2]);
-			gift.collider2D.gameObject.SetActive(false); // gamer can be preserved ..
+			gift.gameObject.SetActive(false); // gamer can be preserved ..
 		}
 		
 		// bad gifts are worth minus 100 points
-		if(gift.collider2D.gameObject.tag == "chilli") {
+		if(gift.gameObject.tag == "chilli") {
 			PlayerPrefs.SetInt("currScore",PlayerPrefs.GetInt("currScore") - 100); // chillies worth point is minus ..
 			PlayerPrefs.SetInt("currCoin",PlayerPrefs.GetInt("currCoin") - 10); // chillies worth point is minus ..
 			pickSound(sounds[1]);
-			gift.collider2D.gameObject.SetActive(false); // gamer can be preserved ..
+			gift.gameObject.SetActive(false); // gamer can be preserved ..
 		}
 		
 		// control green-red or red-green color situtaion if gamer's touch it..
-		if(gift.collider2D.gameObject.tag == "parrot"){
+		if(gift.gameObject.tag == "parrot"){
 			PlayerPrefs.SetInt("currScore",PlayerPrefs.GetInt("currScore") + 500); // parrot is worth point 500
 			PlayerPrefs.SetInt("currCoin",PlayerPrefs.GetInt("currCoin") + 10);
 			pickSound(sounds[7]);
@@ -281,7 +281,7 @@ public class player : MonoBehaviour {
 		}
 		
 		// if gamer touch sharp thing is gameover turn
-		if(gift.collider2D.gameObject.tag == "Finish"){ 
+		if(gift.gameObject.tag == "Finish"){ 
 			isDead = true; 
 			Current_anim.runtimeAnimatorController = die; 
 			gameObject.collider2D.enabled = false;

@@ -104,11 +104,11 @@ public class stats : MonoBehaviour
 		for(int i=0;i<ControlBgAndPath.Length;i++){
 			// Only paths tagged path_g, path_w or path_d restart, all at -35; paths with any other
 			// tag stay stopped.
-			if(ControlBgAndPath[i].gameObject.tag=="path_g"){
+			if(ControlBgAndPath[i].tag=="path_g"){
 				ControlBgAndPath[i].SendMessage("setSpeedPath",-35f);}
-			else if(ControlBgAndPath[i].gameObject.tag=="path_w"){
+			else if(ControlBgAndPath[i].tag=="path_w"){
 				ControlBgAndPath[i].SendMessage("setSpeedPath",-35f);}
-			else if(ControlBgAndPath[i].gameObject.tag=="path_d"){
+			else if(ControlBgAndPath[i].tag=="path_d"){
 				ControlBgAndPath[i].SendMessage("setSpeedPath",-35f);}
 		}
 		for(int p=0;p<BgControl.Length;p++){
@@ -143,7 +143,7 @@ public class stats : MonoBehaviour
 		
 		// Random.Range with int bounds excludes the maximum, so any index in spawningAt can be
 		// chosen; an empty array would throw.
-		parrot = Instantiate(myParrot,spawningAt[Random.Range(0,spawningAt.Length)].transform.position,Quaternion.identity) as GameObject;		
+		parrot = Instantiate(myParrot,spawningAt[Random.Range(0,spawningAt.Length)].position,Quaternion.identity) as GameObject;		
 		parrot.transform.parent = GameObject.Find("spawnPoint").transform;
 		// Resets the scale after parenting so the spawn point's scale does not shrink or stretch
 		// the parrot.
@@ -205,12 +205,12 @@ public class stats : MonoBehaviour
 	}
 	
 	void LoadMenu(int x){
-		menues[x].gameObject.SetActiveRecursively(true);
+		menues[x].SetActiveRecursively(true);
 		
 	}
 	void UnLoadMenu(int r){
 		
-		menues[r].gameObject.SetActiveRecursively(false);
+		menues[r].SetActiveRecursively(false);
 		
 	}
 

@@ -66,7 +66,6 @@ namespace UnityEngine {
 			Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy { get { return activeSelf && (!transform.parent || transform.parent.gameObject.activeInHierarchy); } }
 		public GUITexture guiTexture { get { return Get<GUITexture>(); } }
 		public GUIText guiText { get { return Get<GUIText>(); } }
