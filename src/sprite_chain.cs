@@ -39,7 +39,6 @@ public class sprite_chain : MonoBehaviour {
 		else if(transform.position.x <= GupdatePosAt.x && gameObject.tag == "bg_0"){
 			// bg_0 strips are shown once and then disabled instead of being wrapped.
 			gameObject.SetActive(false);
-			transform.Translate(0,0,0); 
 			
 		}
 		

@@ -178,6 +178,5 @@ namespace UnityEngine {
 		}
 
 		public void Translate(Vector3 translation) { position = position + translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 	}
 }
