@@ -129,7 +129,7 @@ public class player : MonoBehaviour {
 						
 						// count limits jumps to two before landing: the first push is 500, the
 						// second 250, and it resets to 0 only while grounded.
-						if (count == 0 && count <2) {	
+						if (count == 0) {	
 							gameObject.rigidbody2D.AddForce(new Vector2(0, 500));
 							Current_anim.runtimeAnimatorController = jump; 
 							isGrounded = false;
@@ -137,7 +137,7 @@ public class player : MonoBehaviour {
 							pickSound(sounds[5]);
 							
 						} 
-						else if (count == 1 && count <2) {	
+						else if (count == 1) {	
 							gameObject.rigidbody2D.AddForce(new Vector2(0,250));
 							Current_anim.runtimeAnimatorController = jump; 
 							isGrounded = false;
@@ -165,14 +165,14 @@ public class player : MonoBehaviour {
 			// editor section
 			if(Input.GetKeyDown(KeyCode.UpArrow)){
 				
-				if(count == 0 && count <2){ 
+				if(count == 0){ 
 					gameObject.rigidbody2D.AddForce(new Vector2(0, 500));
 					Current_anim.runtimeAnimatorController = jump; 
 					isGrounded = false;
 					pickSound(sounds[5]);
 					count ++;
 				} 
-				else  if(count == 1 && count <2){ 
+				else  if(count == 1){ 
 					gameObject.rigidbody2D.AddForce(new Vector2(0, 250));
 					Current_anim.runtimeAnimatorController = jump; 
 					isGrounded = false;

@@ -228,7 +228,7 @@ public class stats : MonoBehaviour
 			if(PlayerPrefs.GetInt("currKey")>=0){
 				GameObject.Find("hkey").guiText.text = PlayerPrefs.GetInt("currKey").ToString();}
 			else{
-				GameObject.Find("hkey").guiText.text = 0.ToString();}
+				GameObject.Find("hkey").guiText.text = "0";}
 		}
 		
 		if(GameObject.FindWithTag("Tkey")){
@@ -236,7 +236,7 @@ public class stats : MonoBehaviour
 			if(PlayerPrefs.GetInt("currKey")>=0){
 				GameObject.FindWithTag("Tkey").guiText.text = PlayerPrefs.GetInt("currKey").ToString();}
 			else{
-				GameObject.FindWithTag("Tkey").guiText.text = 0.ToString();}
+				GameObject.FindWithTag("Tkey").guiText.text = "0";}
 		}
 		
 		if(GameObject.FindWithTag("Tcoin")){
