@@ -77,7 +77,7 @@ public class player : MonoBehaviour {
 		// screen sizes 
 		float height = Screen.height;
 		// Touches in the top quarter of the screen are left for buttons and never cause a jump.
-		float sz_button = height * 0.75f; 
+		float buttonAreaBottom = height * 0.75f; 
 		
 		Debug.Log(Time.timeScale);
 		
@@ -125,7 +125,7 @@ public class player : MonoBehaviour {
 					if(touch.phase == TouchPhase.Began){		
 						// Returns from Update entirely, so a top-area touch also skips the fall
 						// check for that frame.
-						if(touch.position.y >= sz_button) { return; }
+						if(touch.position.y >= buttonAreaBottom) { return; }
 						
 						// count limits jumps to two before landing: the first push is 500, the
 						// second 250, and it resets to 0 only while grounded.
@@ -239,49 +239,49 @@ public class player : MonoBehaviour {
 	}
 	
 	// this condition reconfigurates gamer's turn
-	void OnTriggerEnter2D(Collider2D gift){
+	void OnTriggerEnter2D(Collider2D other){
 		
-		if(gift.gameObject.tag == "coin"){ 
+		if(other.gameObject.tag == "coin"){ 
 			PlayerPrefs.SetInt("currCoin",PlayerPrefs.GetInt("currCoin") + 1);
 			pickSound(sounds[0]);
-			gift.gameObject.SetActive(false); 
+			other.gameObject.SetActive(false); 
 		}
 		
-		if(gift.gameObject.tag == "key"){
+		if(other.gameObject.tag == "key"){
 			PlayerPrefs.SetInt("currKey",PlayerPrefs.GetInt("currKey") + 1);
 			pickSound(sounds[3]);
-			gift.gameObject.SetActive(false); 
+			other.gameObject.SetActive(false); 
 		}
 		
 		// bonus gifts are worth 50 points
-		if(gift.gameObject.tag == "gift"){
+		if(other.gameObject.tag == "gift"){
 			PlayerPrefs.SetInt("currScore",PlayerPrefs.GetInt("currScore") + 50); // gifts is worth point 50
 			pickSound(sounds[2]);
-			gift.gameObject.SetActive(false); // gamer can be preserved ..
+			other.gameObject.SetActive(false); // gamer can be preserved ..
 		}
 		
 		// bad gifts are worth minus 100 points
-		if(gift.gameObject.tag == "chilli") {
+		if(other.gameObject.tag == "chilli") {
 			PlayerPrefs.SetInt("currScore",PlayerPrefs.GetInt("currScore") - 100); // chillies worth point is minus ..
 			PlayerPrefs.SetInt("currCoin",PlayerPrefs.GetInt("currCoin") - 10); // chillies worth point is minus ..
 			pickSound(sounds[1]);
-			gift.gameObject.SetActive(false); // gamer can be preserved ..
+			other.gameObject.SetActive(false); // gamer can be preserved ..
 		}
 		
 		// control green-red or red-green color situtaion if gamer's touch it..
-		if(gift.gameObject.tag == "parrot"){
+		if(other.gameObject.tag == "parrot"){
 			PlayerPrefs.SetInt("currScore",PlayerPrefs.GetInt("currScore") + 500); // parrot is worth point 500
 			PlayerPrefs.SetInt("currCoin",PlayerPrefs.GetInt("currCoin") + 10);
 			pickSound(sounds[7]);
 			// The parrot's collider is disabled rather than the object hidden, so it stays visible
 			// after being collected.
 			GameObject.Find("stats").SendMessage("controlParrot", SendMessageOptions.RequireReceiver); // true or false 
-			gift.collider2D.enabled = false;
+			other.collider2D.enabled = false;
 			
 		}
 		
 		// if gamer touch sharp thing is gameover turn
-		if(gift.gameObject.tag == "Finish"){ 
+		if(other.gameObject.tag == "Finish"){ 
 			isDead = true; 
 			Current_anim.runtimeAnimatorController = die; 
 			gameObject.collider2D.enabled = false;
