@@ -74,10 +74,8 @@ public class player : MonoBehaviour {
 	
 	void Update () {
 		
-		// screen sizes 
-		float height = Screen.height;
 		// Touches in the top quarter of the screen are left for buttons and never cause a jump.
-		float buttonAreaBottom = height * 0.75f; 
+		float buttonAreaBottom = Screen.height * 0.75f; 
 		
 		Debug.Log(Time.timeScale);
 		
